@@ -352,8 +352,8 @@ namespace BelvoVex
         {
             bool isIsolatorPriorityUser = false;
 
-            // Only a Permanent license counts as a priority user.
-            if (License.GetLicenseType() == LicenseType.Permanent)
+            // Only an Enterprise license counts as a priority user.
+            if (License.GetLicenseType() == LicenseType.Enterprise)
             {
                 isIsolatorPriorityUser = true;
             }
