@@ -361,7 +361,7 @@ namespace BelvoVex
             return isIsolatorPriorityUser;
         }
 
-        private const string IPP_DS_REG_KEY = @"Software\Typemock\Typemock.Isolator++";
+        internal const string IPP_DS_REG_KEY = @"Software\Typemock\Typemock.Isolator++";
         private const string LOCAl_SYMBOLS_PATH = "LocalSymbolsPath";
         private const string IS_USING_MICROSOFT_SYMBOL_SERVER = "IsUsingMSSymbolServer";
         private const string TYPICAL_SYMBOL_CACHE_PATH = @"%temp%\SymbolCache";
