@@ -194,9 +194,9 @@ namespace IsolatorPP.Configuration
         /// </summary>
         string GetWmiPropertyIdentifier(string wmiClass, string wmiProperty, string wmiPropertyFilter)
         {
-            var managementClass = new ManagementClass(wmiClass);
             try
             {
+                var managementClass = new ManagementClass(wmiClass);
                 return GetFirstWmiPropertyValue(managementClass, wmiProperty, wmiPropertyFilter);
             }
             catch (Exception)
