@@ -394,6 +394,7 @@ namespace BelvoVex
         private Label labelPriorityUser;
         private Button btnSetLicense;
         private Label lblLicenseSet;
+        private LinkLabel linkLabelRequestLicense;
         private TabPage tabDebugSymbols;
         private Button buttonBrowseLocalCache;
         private CheckBox checkBoxUsingMSS;
@@ -484,6 +485,7 @@ namespace BelvoVex
             this.tabDetails = new System.Windows.Forms.TabPage();
             this.grpLicense = new System.Windows.Forms.GroupBox();
             this.lblLicenseSet = new System.Windows.Forms.Label();
+            this.linkLabelRequestLicense = new System.Windows.Forms.LinkLabel();
             this.btnSetLicense = new System.Windows.Forms.Button();
             this.labelPriorityUser = new System.Windows.Forms.Label();
             this.txtLicenseCode = new System.Windows.Forms.TextBox();
@@ -620,6 +622,7 @@ namespace BelvoVex
             // grpLicense
             // 
             this.grpLicense.Controls.Add(this.lblLicenseSet);
+            this.grpLicense.Controls.Add(this.linkLabelRequestLicense);
             this.grpLicense.Controls.Add(this.btnSetLicense);
             this.grpLicense.Controls.Add(this.labelPriorityUser);
             this.grpLicense.Controls.Add(this.txtLicenseCode);
@@ -642,6 +645,17 @@ namespace BelvoVex
             this.lblLicenseSet.TabIndex = 6;
             this.lblLicenseSet.Text = "License Has Been Successfully Set!";
             this.lblLicenseSet.Visible = false;
+            // 
+            // linkLabelRequestLicense
+            // 
+            this.linkLabelRequestLicense.AutoSize = true;
+            this.linkLabelRequestLicense.Location = new System.Drawing.Point(200, 121);
+            this.linkLabelRequestLicense.Name = "linkLabelRequestLicense";
+            this.linkLabelRequestLicense.Size = new System.Drawing.Size(92, 13);
+            this.linkLabelRequestLicense.TabIndex = 7;
+            this.linkLabelRequestLicense.TabStop = true;
+            this.linkLabelRequestLicense.Text = "Request a license";
+            this.linkLabelRequestLicense.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkLabelRequestLicense_LinkClicked);
             // 
             // btnSetLicense
             // 
