@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -72,6 +73,9 @@ namespace BelvoVex.Tests
                 var link = TestSupport.Field<LinkLabel>(form, "linkLabelRequestLicense");
                 Assert.Contains(link, TestSupport.Field<GroupBox>(form, "grpLicense").Controls.Cast<Control>());
                 Assert.True(link.Visible);
+                var eventKey = typeof(LinkLabel).GetFields(BindingFlags.NonPublic | BindingFlags.Static).Single(f => f.Name.Contains("LinkClicked")).GetValue(null);
+                var events = (EventHandlerList)typeof(Component).GetProperty("Events", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(link);
+                Assert.Equal("linkLabelRequestLicense_LinkClicked", events[eventKey].Method.Name);
                 typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance)
                     .Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links[0]) });
             });
