@@ -30,7 +30,7 @@ namespace BelvoVex.Tests
         public void NewerVersionNeedsUpdate()
         {
             var status = CheckWithReply("<Update><AvailableVersion>2.2.0</AvailableVersion><DownloadURL>https://downloads.example/2.2.0</DownloadURL><LatestChanges>Faster</LatestChanges></Update>");
-            Assert.True(status.Error == null, "" + status.Error);
+            Assert.Null(status.Error);
             Assert.True(status.NeedsUpdate);
             Assert.Equal("2.2.0", status.NewVersion);
             Assert.Equal("https://downloads.example/2.2.0", status.Url);
