@@ -71,6 +71,7 @@ namespace BelvoVex.Tests
         {
             var value = new Fingerprint().Value();
             Assert.Equal(8, value.Length);
+            Assert.NotEqual("00000000", value);
             Assert.Equal(value, TestSupport.ReadValue(@"Software\Typemock\Ipp", "MachineId"));
         }
 
