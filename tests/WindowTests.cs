@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -79,6 +80,14 @@ namespace BelvoVex.Tests
                 typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance)
                     .Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links[0]) });
             });
+        }
+
+        [Fact]
+        public void AboutTabShowsTheCoreVersion()
+        {
+            var version = FileVersionInfo.GetVersionInfo(Path.Combine(TestSupport.OutputDir, "IsolatorCore.dll")).FileVersion;
+            WithWindow("tabAbout", form =>
+                Assert.EndsWith(" Professional version: " + version, TestSupport.Field<Label>(form, "lblVersion").Text));
         }
 
         [Fact]
