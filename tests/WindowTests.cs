@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using IsolatorPP.Configuration;
 using Xunit;
 
 namespace BelvoVex.Tests
@@ -79,6 +80,25 @@ namespace BelvoVex.Tests
                 Assert.Equal("linkLabelRequestLicense_LinkClicked", events[eventKey].Method.Name);
                 typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance)
                     .Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links[0]) });
+            });
+        }
+
+        [Fact]
+        public void LoggingBoxStoresTheLogStateAndEnablesBrowse()
+        {
+            WithWindow("tabSettings", form =>
+            {
+                var log = TestSupport.Field<CheckBox>(form, "cbxLog");
+                var browse = TestSupport.Field<Button>(form, "btnLogBrowse");
+                TestSupport.Field<TextBox>(form, "txtLogPath").Text = "/tmp/ipp-logs";
+                log.Checked = true;
+                Assert.True(LogState.GetEnabledState());
+                Assert.Equal("/tmp/ipp-logs", LogState.GetLogPath());
+                Assert.True(browse.Enabled);
+
+                log.Checked = false;
+                Assert.False(LogState.GetEnabledState());
+                Assert.False(browse.Enabled);
             });
         }
 
