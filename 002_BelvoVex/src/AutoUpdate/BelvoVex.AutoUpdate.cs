@@ -171,9 +171,8 @@ namespace BelvoVex.AutoUpdate
           {
             XmlNode newVersion = responseXml.SelectSingleNode(@"//AvailableVersion");
             status.NewVersion = newVersion.InnerText;
-            // Ordinal string comparison, so "10.0" sorts before "9.0"; versions must have equally
-            // wide parts to compare correctly.
-            if (newVersion.InnerText.CompareTo(version) > 0)
+            // Compared part by part as numbers, so "10.0" is newer than "9.0".
+            if (new Version(newVersion.InnerText).CompareTo(new Version(version)) > 0)
               {
                 status.NeedsUpdate = true;
               }
@@ -210,10 +209,10 @@ namespace BelvoVex.AutoUpdate
             var hasUsedIsolator = GetHasUsedIsolator();
             var usageMetrics = GetUsageMetrics();
 
-            return string.Format(URL_FORMAT_WITH_USAGE, id.Value(false), version, license.GetLicenseString(), license.Company, hasUsedIsolator, usageMetrics);
+            return string.Format(URL_FORMAT_WITH_USAGE, id.Value(false), version, license.GetLicenseString(), Uri.EscapeDataString(license.Company ?? ""), hasUsedIsolator, usageMetrics);
         }
 
-        return string.Format(URL_FORMAT_WITHOUT_USAGE, id.Value(false), version, license.GetLicenseString(), license.Company);
+        return string.Format(URL_FORMAT_WITHOUT_USAGE, id.Value(false), version, license.GetLicenseString(), Uri.EscapeDataString(license.Company ?? ""));
     }
 
     private static bool ShouldSendUsageInformation()
