@@ -14,7 +14,7 @@ fi
 [ "${1:-}" = stop ] && exit 0
 
 # The host names are those of the program's redirect link: its domain under www. and dev.
-domain=$(sed -n 's/.*REDIRECT_URL = "\.\([^/]*\)\/.*/\1/p' "$here/../../002_BelvoVex/src/UrlGenerator.cs")
+domain=$(sed -n 's/.*REDIRECT_URL = "\.\([^/]*\)\/.*/\1/p' "$here/../../BelvoVex/UrlGenerator.cs")
 grep -q "^127.0.0.1 www.$domain dev.$domain\$" /etc/hosts || echo "127.0.0.1 www.$domain dev.$domain" >> /etc/hosts
 
 if [ ! -f "$dir/cert.pem" ]; then
