@@ -28,8 +28,8 @@ namespace BelvoVex
             InitializeComponent();
             InitLogState();
             // IntPtr.Size is 4 in a 32-bit process and 8 in a 64-bit one.
-            string strPlarthorm = IntPtr.Size == 4 ? "32 bit" : "64 bit";
-            Log.WriteLog("process runs in {0}", strPlarthorm);
+            string strPlatform = IntPtr.Size == 4 ? "32 bit" : "64 bit";
+            Log.WriteLog("process runs in {0}", strPlatform);
             InitLicenseState();
             // This must run after InitLicenseState, because it appends txtCompanyName.Text to the
             // label.
@@ -362,7 +362,7 @@ namespace BelvoVex
         }
 
         internal const string IPP_DS_REG_KEY = @"Software\Typemock\Typemock.Isolator++";
-        private const string LOCAl_SYMBOLS_PATH = "LocalSymbolsPath";
+        private const string LOCAL_SYMBOLS_PATH = "LocalSymbolsPath";
         private const string IS_USING_MICROSOFT_SYMBOL_SERVER = "IsUsingMSSymbolServer";
         private const string TYPICAL_SYMBOL_CACHE_PATH = @"%temp%\SymbolCache";
         private IContainer components;

@@ -22,7 +22,7 @@ namespace BelvoVex
             {
                 try
                 {
-                    SetThread(eActivationStat, newEmail, name);
+                    InvokeServer(eActivationStat, newEmail, name);
                 }
                 catch { }
             }).Start();
@@ -36,7 +36,7 @@ namespace BelvoVex
         /// <summary>
         /// Generate a url to invoke the server with some parameters according to the action type provided to it.
         /// </summary>
-        private static void SetThread(UrlGenerator.eGraphApi eUrlType, string newEmail = null, string name = null)
+        private static void InvokeServer(UrlGenerator.eGraphApi eUrlType, string newEmail = null, string name = null)
         {
             LicenseData licData = License.GetLicenseData();
 

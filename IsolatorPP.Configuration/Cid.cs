@@ -33,15 +33,15 @@ namespace IsolatorPP.Configuration
         /// </summary>
         bool IsCidInRegistry()
         {
-            string version;
+            string cid;
             using (var typemockKey = License.GetIsolatorKey())
             {
                 if (typemockKey == null) return false;
 
-                version = typemockKey.GetValue(CID_REGKEY_NAME) as string;
+                cid = typemockKey.GetValue(CID_REGKEY_NAME) as string;
             }
 
-            if (string.IsNullOrEmpty(version)) return false;
+            if (string.IsNullOrEmpty(cid)) return false;
 
             return true;
         }

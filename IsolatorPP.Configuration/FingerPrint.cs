@@ -243,16 +243,16 @@ namespace IsolatorPP.Configuration
         string Create8CharacterHash(string text)
         {
             string retVal;
-            var xorshift = 0;
-            var computeCount = 0;
+            var weightedSum = 0;
+            var position = 0;
             foreach (var ch in text)
             {
-                computeCount++;
+                position++;
                 // Int arithmetic is unchecked here and wraps on overflow. A negative sum starts
                 // with '-', which takes one of the eight characters.
-                xorshift += ch * computeCount;
+                weightedSum += ch * position;
             }
-            retVal = xorshift.ToString() + "00000000";
+            retVal = weightedSum.ToString() + "00000000";
             return retVal.Substring(0, 8);
         }
 

@@ -95,7 +95,7 @@ namespace BelvoVex.AutoUpdate
 
     const string PATH_TO_XML_FOLDER = @"%APPDATA%\Typemock\IsolatorPP\";
     const string XMLFILE_ANSWER_FROM_SERVER = "TMA.xml";
-    const string STATICTIC_XMLFILE = "sent.xml";
+    const string STATISTIC_XMLFILE = "sent.xml";
     
     // static_consts BG_Consts
         
@@ -117,14 +117,14 @@ namespace BelvoVex.AutoUpdate
     /// </summary>
     static private byte[] GetPostData()
     {
-      if (!File.Exists(STATICTIC_XMLFILE))
+      if (!File.Exists(STATISTIC_XMLFILE))
       {
         return null;
       }
 
       try
       {
-        using (FileStream fs = File.OpenRead((STATICTIC_XMLFILE)))
+        using (FileStream fs = File.OpenRead((STATISTIC_XMLFILE)))
         {
           long nLen = fs.Length;
           if (nLen > 4096)
@@ -181,10 +181,10 @@ namespace BelvoVex.AutoUpdate
               {
                 status.Url = downloadUrlNode.InnerText;
               }
-            XmlNode latestChnagesNode = responseXml.SelectSingleNode(@"//LatestChanges");
-            if (latestChnagesNode != null)
+            XmlNode latestChangesNode = responseXml.SelectSingleNode(@"//LatestChanges");
+            if (latestChangesNode != null)
               {
-                status.LatestChanges = latestChnagesNode.InnerText;
+                status.LatestChanges = latestChangesNode.InnerText;
               }
 
             responseXml = null;
