@@ -182,8 +182,7 @@ namespace BelvoVex
                 // If neither DLL exists, the path is empty and GetVersionInfo throws. The catch
                 // then returns an empty string.
                 FileVersionInfo versionInfo = FileVersionInfo.GetVersionInfo(strPathToCore);
-                string temp = versionInfo.FileVersion.Replace(',', '.');
-                versionString += temp;
+                versionString += versionInfo.FileVersion.Replace(',', '.');
             }
             catch (Exception)
             {

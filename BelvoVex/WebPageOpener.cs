@@ -108,8 +108,7 @@ namespace BelvoVex
                     // If required by the server, set the credentials.
                     if (request.Proxy is WebProxy)
                     {
-                        WebProxy webProxy = new WebProxy();
-                        webProxy = (WebProxy)request.Proxy;
+                        WebProxy webProxy = (WebProxy)request.Proxy;
                         webProxy.Credentials = CredentialCache.DefaultCredentials;
                         request.Proxy = webProxy;
                     }

@@ -124,7 +124,7 @@ namespace BelvoVex.AutoUpdate
 
       try
       {
-        using (FileStream fs = File.OpenRead((STATISTIC_XMLFILE)))
+        using (FileStream fs = File.OpenRead(STATISTIC_XMLFILE))
         {
           long nLen = fs.Length;
           if (nLen > 4096)

@@ -246,8 +246,7 @@ public class Parser
     {
       get
       {
-        bool? value = is_use_symbol_server;
-        return value.HasValue ? value.Value : false;
+        return is_use_symbol_server.HasValue ? is_use_symbol_server.Value : false;
       }
     }
   }
