@@ -12,12 +12,10 @@ namespace BelvoVex
   /// </summary>
   public static class IniFile
   {
-    // consts_block Consts
 
     private const string INI_FILE_PATH = @".typemock\isolator\";
     private const string INI_FILE_NAME = @"typemock.ini";
 
-    //static_prop_implicit IniFilePath
     
     public static string IniFilePath
     {

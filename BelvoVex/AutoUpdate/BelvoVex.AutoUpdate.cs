@@ -15,7 +15,6 @@ namespace BelvoVex.AutoUpdate
     /// Default download page, kept when the response has no DownloadURL node.
     /// </summary>
     string url = "http://www.vendor.example/Downloads.php";        
-    //string_prop NewVersion
     
     string newVersion;
     public string NewVersion
@@ -29,7 +28,6 @@ namespace BelvoVex.AutoUpdate
         this.newVersion = (value);
       }
     }
-    //string_prop Url ^url
     public string Url
     {
       get
@@ -41,7 +39,6 @@ namespace BelvoVex.AutoUpdate
         this.url = (value);
       }
     }
-    //bool_prop NeedsUpdate
     
     bool needsUpdate;
     public bool NeedsUpdate
@@ -56,7 +53,6 @@ namespace BelvoVex.AutoUpdate
       }
     }
     public string LatestChanges { get; set;}
-    //bool_prop HasError
     
     bool hasError;
     public bool HasError
@@ -70,7 +66,6 @@ namespace BelvoVex.AutoUpdate
         this.hasError = (value);
       }
     }
-    //Exception_prop Error
     
     Exception error;
     public Exception Error
@@ -91,18 +86,15 @@ namespace BelvoVex.AutoUpdate
   }
   public class CheckVersion
   {
-    // consts_block Consts
 
     const string PATH_TO_XML_FOLDER = @"%APPDATA%\Typemock\IsolatorPP\";
     const string XMLFILE_ANSWER_FROM_SERVER = "TMA.xml";
     const string STATISTIC_XMLFILE = "sent.xml";
     
-    // static_consts BG_Consts
         
     private static readonly string URL_FORMAT_WITHOUT_USAGE = @"http://www.vendor.example/version.php?p=2&id={0}&ver={1}&l={2}&c={3}&used=1";
     private const string URL_FORMAT_WITH_USAGE = @"http://www.vendor.example/version.php?p=2&id={0}&ver={1}&l={2}&c={3}&used={4}&usedr={5}";
 
-    //string_extern CheckForUpdate
     [DllImport("IsolatorCore.dll", CallingConvention = CallingConvention.StdCall)]
     public static extern string CheckForUpdate();
     

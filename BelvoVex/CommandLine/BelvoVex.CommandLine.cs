@@ -10,7 +10,6 @@ public class Parser
   {
     private int argCount = 0;
     private System.Collections.Generic.SortedDictionary<string, System.Action<System.Collections.IEnumerator>> argMap = new System.Collections.Generic.SortedDictionary<string, System.Action<System.Collections.IEnumerator>>();
-    //CommandLine ArgMap Variables
     
     private bool help;
     private bool check;
@@ -26,7 +25,6 @@ public class Parser
     private string local_symbol_path = "";
     private bool? is_use_symbol_server = false;
 
-    //CommandLine Properties
     
     public string LogPath
     {
@@ -189,7 +187,6 @@ public class Parser
       return it.Current.ToString();
     }
 
-    //CommandLine ArgMap Methods
     
     private static void ArgPresent(System.Collections.IEnumerator it, ref bool flag)
     {
